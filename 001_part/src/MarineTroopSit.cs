@@ -228,12 +228,12 @@ public class MarineTroopSit : MonoBehaviour {
                 Debug.DrawLine (this.transform.position,hit.point, Color.red);
                 Debug.DrawRay(hit.point, refl, Color.green);
 				
-				// Keeps at most one ZombieHitPlayer call pending; the flag is cleared in
+				// Keeps at most one SoliderHitPlayer call pending; the flag is cleared in
 				// PlayAudioClip.
 				if(!isZombieHit)
 				{
 				isZombieHit = true;
-				Invoke("ZombieHitPlayer", 1.3f);
+				Invoke("SoliderHitPlayer", 1.3f);
 				}
 				}
 				}

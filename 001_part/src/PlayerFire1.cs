@@ -12,7 +12,7 @@ public class PlayerFire1 : MonoBehaviour{
 	private float SW = Screen.width;
 	private float SH = Screen.height;
 	public GamePlay game;
-	public RadarSystem radar;
+	public Radar radar;
 	public FPSInputController controls;
 	
 	public static bool isLevel1Clerared,isLevel2Cleared;

@@ -19,7 +19,7 @@ public class PlayerFire2 : MonoBehaviour{
 	public static bool isLevel3Cleared;
 	
 	public GamePlay game;
-	public RadarSystem radar;
+	public Radar radar;
 	public FPSInputController controls;
 	
 	public static bool goToNext;

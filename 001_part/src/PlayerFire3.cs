@@ -36,7 +36,7 @@ public class PlayerFire3 : MonoBehaviour {
 	float SH = Screen.height;
 	
 	public GamePlay game;
-	public RadarSystem radar;
+	public Radar radar;
 	public FPSInputController controls;
 	
 	float oldHealth;

@@ -29,7 +29,7 @@ public class PlayerFire5 : MonoBehaviour {
 	float SH = Screen.height;
 	
 	public GamePlay game;
-	public RadarSystem radar;
+	public Radar radar;
 	public FPSInputController controls;
 	
 	

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class parachuteenemyactivation : MonoBehaviour {
 	
-	public MarineTroopHitDownToRun321 script1;
+	public MarineTroopSit script1;
 	
 	public GameObject b;
 	

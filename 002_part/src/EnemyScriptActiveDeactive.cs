@@ -5,7 +5,7 @@ using UnityEngine;
 public class EnemyScriptActiveDeactive : MonoBehaviour
 {
 	public PatrolBehavior patrolScript;
-	public MarineTroopHitDownToRun321 AIscript;
+	public MarineTroopSit AIscript;
 
 	public virtual void Start()
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class EnemyScriptActiveDeactive1 : MonoBehaviour
 {
-	public MarineTroopHitDownToRun321 AIscript;
+	public MarineTroopSit AIscript;
 
 	public virtual void Start()
 	{

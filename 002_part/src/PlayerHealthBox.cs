@@ -11,7 +11,7 @@ public class PlayerHealthBox : MonoBehaviour
 	{
 	}
 
-	public virtual void  onTriggerEnter(Collider collision)
+	public virtual void  OnTriggerEnter(Collider collision)
 	{
 		print(("object colliding is:      " + collision.gameObject.tag));
 

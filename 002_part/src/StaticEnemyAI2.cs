@@ -72,7 +72,7 @@ public virtual void  Update (){
 		model.animation.Stop ();
 		return ;
 	}        
-	if(PlayerFire1.isPause ){
+	if(PlayerFire.isPause ){
 		model.animation.Stop ();
 		rigidbody.constraints = RigidbodyConstraints.FreezeAll ;
 		return ;
@@ -80,7 +80,7 @@ public virtual void  Update (){
 	// Only the nested pause check depends on these clips; the health check after it runs every
 	// frame.
 	if(model.transform.animation.IsPlaying ("hit1") || model.transform.animation.IsPlaying ("fallBack") || model.transform.animation.IsPlaying ("fallToFace") )
-		if(PlayerFire1.isPause){
+		if(PlayerFire.isPause){
 			model.animation.Stop ();
 			rigidbody.constraints = RigidbodyConstraints.FreezeAll ;
 			return ;
