@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: animation and audio state. Nothing is drawn or heard; clips play for
 // their length (animations unless they loop or clamp) and sources keep what they played.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,6 +25,7 @@ namespace UnityEngine
 		public int layer;
 		public float time;
 		internal bool playing;
+		internal float fadeOutEnd = float.MaxValue;
 
 		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
@@ -49,15 +51,26 @@ namespace UnityEngine
 			if (s == null) return false;
 			foreach (AnimationState other in states.Values)
 				if (other != s && (mode == PlayMode.StopAll || other.layer == s.layer)) other.playing = false;
-			if (!s.playing) s.time = 0f;
-			s.playing = true;
+			Start(s);
 			return true;
 		}
 
-		/// <summary>Fades this clip in over fadeLength; here it plays at once, the others of its layer stopping.</summary>
+		static void Start(AnimationState s)
+		{
+			if (!s.playing) s.time = 0f;
+			s.playing = true;
+			s.fadeOutEnd = float.MaxValue;
+		}
+
+		/// <summary>Plays this clip at once; the others of its layer fade out over fadeLength, then stop.</summary>
 		public void CrossFade(string animation, float fadeLength = 0.3f)
 		{
-			Play(animation);
+			AnimationState s = this[animation];
+			if (s == null) return;
+			foreach (AnimationState other in states.Values)
+				if (other != s && other.layer == s.layer && other.playing)
+					other.fadeOutEnd = Math.Min(other.fadeOutEnd, Time.time + fadeLength);
+			Start(s);
 		}
 
 		public void Stop()
@@ -84,7 +97,7 @@ namespace UnityEngine
 			{
 				if (!s.playing) continue;
 				s.time += dt;
-				if (s.time >= s.length && (s.wrapMode == WrapMode.Once || s.wrapMode == WrapMode.Default))
+				if (Time.time >= s.fadeOutEnd || (s.time >= s.length && (s.wrapMode == WrapMode.Once || s.wrapMode == WrapMode.Default)))
 					s.playing = false;
 			}
 		}

@@ -157,7 +157,7 @@ namespace UnityEngine
 		{
 			float d = degrees % 360f;
 			if (d < 0) d += 360f;
-			return d >= 359.9999f ? 0f : d;
+			return d >= 359.9999f || d == 0f ? 0f : d;
 		}
 
 		/// <summary>The rotation whose forward is forward and whose up leans to upwards.</summary>
