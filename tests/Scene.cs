@@ -77,21 +77,28 @@ static class Scene
 		go.AddComponent<CapsuleCollider>();
 		go.AddComponent<Rigidbody>();
 		go.AddComponent<AudioSource>();
-		Animation animation = go.AddComponent<Animation>();
-		Transform muzzle = Make("Muzzle", go.transform, position + new Vector3(0, 0.5f, 1)).transform;
-		var ai = (MonoBehaviour)go.AddComponent(script);
-		foreach (FieldInfo f in script.GetFields(BindingFlags.Public | BindingFlags.Instance))
+		go.AddComponent<Animation>();
+		Make("Muzzle", go.transform, position + new Vector3(0, 0.5f, 1));
+		return Wire((MonoBehaviour)go.AddComponent(script), player);
+	}
+
+	/// <summary>Fills an enemy script's fields as its scene does.</summary>
+	public static MonoBehaviour Wire(MonoBehaviour ai, GameObject player)
+	{
+		GameObject go = ai.gameObject;
+		Transform muzzle = go.transform.Find("Muzzle");
+		foreach (FieldInfo f in ai.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
 			object value;
 			string n = f.Name;
-			if (f.FieldType == typeof(AnimationClip)) { value = Clip(n); animation.AddClip((AnimationClip)value, n); }
+			if (f.FieldType == typeof(AnimationClip)) { value = Clip(n); go.animation.AddClip((AnimationClip)value, n); }
 			else if (f.FieldType == typeof(AudioClip)) value = new AudioClip(n, 0.5f);
 			else if (f.FieldType == typeof(Transform))
 				value = n == "model" || n == "enemyForDist" || n == "zombieForDist" ? go.transform
 					: n == "bullet" ? Bullet().transform
 					: n == "bulletPosition" || n == "flamePos" || n == "posGo" ? muzzle : player.transform;
 			else if (f.FieldType == typeof(GameObject))
-				value = n == "flame" ? Shots("Flame") : n == "rocketPostion" ? muzzle.gameObject : Make(n, go.transform, position);
+				value = n == "flame" ? Shots("Flame") : n == "rocketPostion" ? muzzle.gameObject : Make(n, go.transform, go.transform.position);
 			else if (f.FieldType == typeof(PlayerRotation)) value = player.GetComponent<PlayerRotation>();
 			else if (f.FieldType == typeof(PlayerProperties)) value = player.GetComponent<PlayerProperties>();
 			else continue;
