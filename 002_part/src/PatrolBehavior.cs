@@ -9,7 +9,6 @@ public class PatrolBehavior : MonoBehaviour {
 	private int current;
 
 	void Update () {
-		if (waypoints == null || waypoints.Length == 0) return;
 		Vector3 toTarget = waypoints[current].position - transform.position;
 		float step = speed * Time.deltaTime;
 		if (toTarget.magnitude <= step) {

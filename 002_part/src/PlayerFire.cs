@@ -9,6 +9,5 @@ public class PlayerFire : MonoBehaviour {
 
 	public static bool isPause {
 		get { return GamePlay.isPause; }
-		set { GamePlay.isPause = value; }
 	}
 }

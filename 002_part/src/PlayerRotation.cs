@@ -6,6 +6,5 @@ using UnityEngine;
 public class PlayerRotation : MonoBehaviour {
 	public bool isPause {
 		get { return GamePlay.isPause; }
-		set { GamePlay.isPause = value; }
 	}
 }

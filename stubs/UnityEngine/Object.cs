@@ -173,8 +173,6 @@ namespace UnityEngine
 				child.gameObject.CloneTree(copy.transform, map, false);
 			return copy;
 		}
-
-		internal override bool IsAlive { get { return !destroyed; } }
 	}
 
 	public class Component : Object

@@ -107,7 +107,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit
@@ -116,7 +115,6 @@ namespace UnityEngine
 		public Vector3 normal;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -196,7 +194,7 @@ namespace UnityEngine
 			{
 				foreach (Rigidbody rb in bodies)
 					rb.position = rb.Constrain(rb.position, rb.position + rb.velocity * (dt / steps));
-				if (s == 0 || longest > 0f) now = Contacts(now, entered);
+				now = Contacts(now, entered);
 			}
 			touching = now;
 			foreach ((Collider a, Collider b) in entered)

@@ -12,14 +12,19 @@ namespace UnityEngine
 		Quaternion _localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
+		/// <summary>Setting it keeps the world position and rotation, as Unity does.</summary>
 		public Transform parent
 		{
 			get { return _parent; }
 			set
 			{
+				Vector3 at = position;
+				Quaternion turned = rotation;
 				if (_parent != null) _parent.children.Remove(this);
 				_parent = value;
 				if (value != null) value.children.Add(this);
+				position = at;
+				rotation = turned;
 			}
 		}
 
