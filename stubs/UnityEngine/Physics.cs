@@ -169,10 +169,8 @@ namespace UnityEngine
 			return all;
 		}
 
-		static bool Overlap(Collider a, Collider b)
+		static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
-			a.Bounds(out Vector3 amin, out Vector3 amax);
-			b.Bounds(out Vector3 bmin, out Vector3 bmax);
 			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
 		}
 
@@ -217,12 +215,20 @@ namespace UnityEngine
 		{
 			var now = new HashSet<(Collider, Collider)>();
 			List<Collider> all = Colliders();
+			var bodies = new Rigidbody[all.Count];
+			var mins = new Vector3[all.Count];
+			var maxs = new Vector3[all.Count];
+			for (int i = 0; i < all.Count; i++)
+			{
+				bodies[i] = all[i].attachedRigidbody;
+				all[i].Bounds(out mins[i], out maxs[i]);
+			}
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if ((ra == null && rb == null) || ReferenceEquals(ra, rb) || ignored.Contains((a, b)) || !Overlap(a, b)) continue;
+					if ((bodies[i] == null && bodies[j] == null) || ReferenceEquals(bodies[i], bodies[j]) || ignored.Contains((a, b))
+						|| !Overlap(mins[i], maxs[i], mins[j], maxs[j])) continue;
 					now.Add((a, b));
 					if (!before.Contains((a, b)) && !entered.Contains((a, b))) entered.Add((a, b));
 				}
