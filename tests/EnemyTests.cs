@@ -181,8 +181,13 @@ public class EnemyTests
 		sniper.sniperOutRange = sniper.attackDist = 28;
 		Engine.Run(1f);
 		Assert.Equal(1, sniper.GetComponent<CapsuleCollider>().direction);
-		Assert.True(sniper.animation.IsPlaying("fireReadyAnim"));
+		Assert.True(sniper.animation.IsPlaying("attackAnim") && sniper.damageGO.active);
+		Assert.False(sniper.animation.IsPlaying("fireReadyAnim"));
 		Assert.InRange(Shot.Times("EnemyBullet").Count, 4, 6);
+
+		sniper.attackDist = 20;
+		Engine.Frame();
+		Assert.True(sniper.animation.IsPlaying("fireReadyAnim"));
 		Assert.False(sniper.damageGO.active);
 	}
 

@@ -125,12 +125,13 @@ public class SwitchAndHeliTests
 		Scene.Reset();
 		GameObject heli = Scene.Make("Heli", null, new Vector3(0, 10, 0));
 		HeliAI flight = heli.AddComponent<HeliAI>();
-		flight.target = Scene.Make("LandingPoint").transform;
+		flight.target = Scene.Make("LandingPoint", null, new Vector3(0, 2, 0)).transform;
 		flight.rope = Scene.Make("Rope", heli.transform);
 		flight.maxMovementSpeed = 5;
+		flight.verticalDistance = 2;
 		HeliAIReturn.heliDepart = HeliAI.heliEnemiesJumpOut = false;
 		Engine.Run(1f);
-		Assert.InRange(heli.transform.position.y, 3.2f, 3.6f);
+		Assert.Equal(5f, heli.transform.position.y, 2);
 		Assert.False(flight.rope.active);
 		Assert.True(HeliAI.heliArrival);
 
@@ -147,13 +148,13 @@ public class SwitchAndHeliTests
 
 		flight.enabled = false;
 		HeliAIReturn away = heli.AddComponent<HeliAIReturn>();
-		away.target = Scene.Make("Exit", null, new Vector3(0, 0, 50)).transform;
+		away.target = Scene.Make("Exit", null, new Vector3(0, 0, -50)).transform;
 		away.verticalDistance = 20;
 		away.maxMovementSpeed = 5;
 		Engine.Run(1f);
 		Assert.False(HeliAIReturn.heliDepart);
 		Assert.False(HeliAI.heliEnemiesJumpOut);
-		Assert.InRange(heli.transform.position.z, 4f, 5f);
+		Assert.InRange(heli.transform.position.z, -5f, -4f);
 		Assert.InRange(heli.transform.position.y, 1.5f, 2.5f);
 	}
 
@@ -162,7 +163,7 @@ public class SwitchAndHeliTests
 	[InlineData(typeof(HeliMenuWingSpin), "topfan", -0.342f, 0.94f, 0f)]
 	[InlineData(typeof(HeliMenuWingSpin), "backFan", 0f, 0.94f, 0.342f)]
 	[InlineData(typeof(HeliMainWingSpinMenu2), "backFan", 0f, 0.94f, 0.342f)]
-	[InlineData(typeof(HeliBackWingSpin), "backFan", 0f, -0.94f, 0.342f)]
+	[InlineData(typeof(HeliBackWingSpin), "backFan", 0f, 0.94f, 0.342f)]
 	public void RotorsTurnByTheirWingSpeedEachFrame(Type script, string fan, float x, float y, float z)
 	{
 		Scene.Reset();

@@ -17,7 +17,7 @@ public class UiTests
 
 	[Theory]
 	[InlineData(radarLocationValues.topLeft, 76.8f, 128f)]
-	[InlineData(radarLocationValues.topCenter, 512f, 76.8f)]
+	[InlineData(radarLocationValues.topCenter, 512f, 128f)]
 	[InlineData(radarLocationValues.topRight, 1203.2f, 128f)]
 	[InlineData(radarLocationValues.middleLeft, 76.8f, 288f)]
 	[InlineData(radarLocationValues.middleCenter, 512f, 288f)]

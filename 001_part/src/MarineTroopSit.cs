@@ -45,6 +45,7 @@ public class MarineTroopSit : MonoBehaviour {
 		
 		private bool isEnemyReload;
 		private bool isEnemyReloadComplete;
+		private bool isAttackAnimation;
 		
 		public GameObject flame;
 		public Transform flamePos;
@@ -161,9 +162,9 @@ public class MarineTroopSit : MonoBehaviour {
 				{ 
 							localSpeed = 0;
 								// This branch runs every frame while in range and attacking, so
-								// the health subtraction and a new coroutine start repeat per
-								// frame.
-								GamePlay.playerHealth -= health;
+								// the damage repeats per frame; one attack animation runs at a time.
+								GamePlay.playerHealth -= damage;
+							if(!isAttackAnimation)
 							StartCoroutine(AttackAnimation());
 							Attack();		
 							rigidbody.constraints = RigidbodyConstraints.FreezeAll;
@@ -243,6 +244,7 @@ public class MarineTroopSit : MonoBehaviour {
 		
 		IEnumerator AttackAnimation ()
 		{	
+			isAttackAnimation = true;
 			animation.CrossFade(StandToSitAnim.name);		
 			
 			yield return new WaitForSeconds(0.3f);
@@ -262,6 +264,7 @@ public class MarineTroopSit : MonoBehaviour {
 			Destroy(Spark,.0002f);
 			
 			yield return new WaitForSeconds(animation[attackAnim.name].length);	
+			isAttackAnimation = false;
 		}
 		
 		void SoliderHitPlayer()

@@ -47,6 +47,7 @@ public class PlayerFire3 : MonoBehaviour {
 		controls.enabled = true;
 		Time.timeScale = 1;
 				goToNext = false;
+				isGameLevel3 = false;
 	}
 	
 	

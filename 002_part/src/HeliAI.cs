@@ -32,13 +32,13 @@ public class HeliAI : MonoBehaviour
 		// Aims verticalDistance below the target.
 		difference.y -= verticalDistance;
 
-		// Vector3.Min works per axis. Difference (10,0,-10), deltaTime 0.1 and speed 5 give
-		// (1,0,-1) and (0.35,0,-0.35), so the step is (0.35,0,-1).
-		transform.position = transform.position + Vector3.Min((difference * Time.deltaTime),difference.normalized* maxMovementSpeed*Time.deltaTime);
+		// The step is the shorter of the two: difference (10,0,-10), deltaTime 0.1 and speed 5
+		// give (1,0,-1) and (0.35,0,-0.35), so the step is (0.35,0,-0.35).
+		transform.position = transform.position + Vector3.ClampMagnitude((difference * Time.deltaTime), maxMovementSpeed*Time.deltaTime);
 
 		print(Vector3.Distance(target.position,gameObject.transform.position));
-		// Distance is measured to target.position without the vertical offset.
-		if(Vector3.Distance(target.position, gameObject.transform.position) < 0.007f)
+		// Distance is measured to the point it aims at, verticalDistance below the target.
+		if(Vector3.Distance(target.position - Vector3.up * verticalDistance, gameObject.transform.position) < 0.007f)
 			rope.gameObject.SetActive(true);
 	}
 

@@ -21,7 +21,7 @@ public class HeliAIReturn : MonoBehaviour
 		Vector3 difference = (target.position - transform.position);
 		// Aims verticalDistance above the target, the opposite of HeliAI.
 		difference.y += verticalDistance;
-		transform.position = transform.position + Vector3.Min((difference * Time.deltaTime),difference.normalized* maxMovementSpeed*Time.deltaTime);
+		transform.position = transform.position + Vector3.ClampMagnitude((difference * Time.deltaTime), maxMovementSpeed*Time.deltaTime);
 		// Cleared on every frame this component updates.
 		HeliAI.heliEnemiesJumpOut = false;
 	}

@@ -11,8 +11,7 @@ public class HeliBackWingSpin : MonoBehaviour
 
 	public virtual void  Update()
 	{
-		// X spins at wingsSpeed degrees per second. Y and Z get a fixed 180 degrees each frame,
-		// whatever the frame time.
-		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 180, 180);
+		// X spins at wingsSpeed degrees per second.
+		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 0, 0);
 	}
 }

@@ -37,11 +37,11 @@ public class HeliMainWingRL: MonoBehaviour
 
 			StartCoroutine(blink());
 
-			// Sound stays off only when the stored value is exactly "False"; any other value turns
-			// the gun sound on.
+			// Sound stays off while paused or when the stored value is exactly "False"; any other
+			// value turns the gun sound on.
 			if(PlayerPrefs.GetString("SoundOn")=="False")
 				transform.Find("Gun/HeliGunSound").gameObject.SetActive(false);
-			else
+			else if(!SPlayerRotation.isPause)
 				transform.Find("Gun/HeliGunSound").gameObject.SetActive(true);
 		}
 		

@@ -51,6 +51,12 @@ public class Radar : MonoBehaviour
 		GUI.DrawTexture(new Rect((mapCenter.x - mapWidth / 2), (mapCenter.y - mapHeight / 2), mapWidth, mapHeight), radarBG);
 
 		DrawBlipsForPlayer();
+		DrawBlipsForSniperEnemy();
+		DrawBlipsForPatrolEnemy();
+		DrawBlipsForStaticEnemyGun();
+		DrawBlipsForStaticEnemyRifle();
+		DrawBlipsForSniperLyingEnemy();
+		DrawBlipsForTankBody();
 	}
 
 	public virtual void  drawBlip(GameObject go, Texture aTexture)
@@ -236,7 +242,7 @@ public class Radar : MonoBehaviour
 		if(radarLocation == radarLocationValues.topLeft)
 			mapCenter = new Vector2(mapWidth / mapDrawPositionX, mapHeight / mapDrawPositionY);
 		else if(radarLocation == radarLocationValues.topCenter)
-			mapCenter = new Vector2(Screen.width / mapDrawPositionX, (mapHeight / mapDrawPositionX));
+			mapCenter = new Vector2(Screen.width / mapDrawPositionX, (mapHeight / mapDrawPositionY));
 		else if(radarLocation == radarLocationValues.topRight)
 			mapCenter = new Vector2(Screen.width - (mapWidth / mapDrawPositionX), mapHeight / mapDrawPositionY);
 		else if(radarLocation == radarLocationValues.middleLeft)

@@ -151,14 +151,13 @@ public class SandbagEnemyAI : MonoBehaviour
     }
     public virtual void Attack()
     {
-        // Attack runs every frame in range. Only stopMiniTankFireing and nextFire limit the rate.
-        // This check comes before the dying and hit checks, so it is reached even while those
-        // clips play.
-        if (Time.time > stopMiniTankFireing) Invoke("BulletFire", 0);
-        if (model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") || model.GetComponent<Animation>().IsPlaying("hit1"))
+        if (model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || model.GetComponent<Animation>().IsPlaying("hit1"))
         {
             return;
         }
+        // Attack runs every frame in range. Only stopMiniTankFireing and nextFire limit the rate.
+        // This comes after the dying and hit checks, so no bullet is fired while those clips play.
+        if (Time.time > stopMiniTankFireing) Invoke("BulletFire", 0);
         model.GetComponent<Animation>().Play(attackAnim.name);
         // Layer 1 lets the attack clip override clips on lower layers.
         model.GetComponent<Animation>()[attackAnim.name].layer = 1;

@@ -125,7 +125,7 @@ public class SniperEnemyAI : MonoBehaviour {
 			model.animation.Stop(attackAnim.name);
 			model.animation.Play(idleAnim.name);
 		}
-		else if(Vector3.Distance(playerForDist.position, enemyForDist.position) > enemyActivationDistance || Vector3.Distance(playerForDist.position, enemyForDist.position) <= sniperOutRange  )
+		else if(Vector3.Distance(playerForDist.position, enemyForDist.position) <= enemyActivationDistance && Vector3.Distance(playerForDist.position, enemyForDist.position) <= sniperOutRange  )
 		{
 							print("&& Vector3.Distance");
 			
@@ -167,7 +167,7 @@ public class SniperEnemyAI : MonoBehaviour {
 					
 					localSpeed = 0;
 					
-					if(model.animation.IsPlaying("Daying_on_belt")==false || model.animation.IsPlaying("Daying_on_back")==false)
+					if(model.animation.IsPlaying("Daying_on_belt")==false && model.animation.IsPlaying("Daying_on_back")==false)
 					{
 
 						Attack();

@@ -171,15 +171,13 @@ public class SniperEnemyAI1 : MonoBehaviour
 				if (model.transform.animation.IsPlaying(dyingOnBackAnim.name) || model.transform.animation.IsPlaying(dyingOnBeltAnim.name))
 					rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
-				// While the aiming clips play, they are stopped and the attack is skipped for this
-				// frame. The block below replays pointingGunAnim, so the enemy can alternate
-				// between aiming and firing on successive frames.
+				// While the aiming clips play, they are stopped before the attack, as the block
+				// below replays pointingGunAnim each frame.
 				if (model.transform.animation.IsPlaying(pointingGunAnim.name) || model.transform.animation.IsPlaying(fireReadyAnim.name))
 				{
 					model.animation.Stop(pointingGunAnim.name);
 					model.animation.Stop(fireReadyAnim.name);
 				}
-				else
 				{
 					if (Vector3.Distance(_me.position, player.position) <= attackDist)
 					{
@@ -225,9 +223,10 @@ public class SniperEnemyAI1 : MonoBehaviour
 
 		model.animation.Play(attackAnim.name);
 
-		// Attack runs every frame while in range, so a new Spark is queued each frame, and each
-		// Spark queues another one 25 seconds later.
-		Invoke("Spark", 0.5f);
+		// Attack runs every frame while in range; a Spark is queued only when none is pending,
+		// and each Spark queues another one 25 seconds later.
+		if (!IsInvoking("Spark"))
+			Invoke("Spark", 0.5f);
 
 		// stopMiniTankFireing is whole seconds set by BulletFire after a burst. Until Time.time
 		// passes it, Attack still animates and turns but does not fire.

@@ -152,6 +152,8 @@ public class SniperLayingEnemyAI : MonoBehaviour
 			model.animation.Play(idleAnim.name);
 			return;
 		}
+		// The damage object is on only in a frame in which Attack runs.
+		damageGO.SetActive(false);
 		if (Vector3.Distance(playerForDist.position, enemyForDist.position) > enemyActivationDistance)
 		{
 		}
@@ -193,15 +195,13 @@ public class SniperLayingEnemyAI : MonoBehaviour
 			if (Vector3.Distance(_me.position, player.position) <= sniperOutRange)
 			{
 				// Within range the enemy is always frozen and kept in the upright capsule. The
-				// ready pose goes on layer 3, above the attack on layer 1, and the damage object
-				// is turned off here each frame. Attack, when it runs earlier in the same frame,
-				// turns it back on.
+				// ready pose goes on layer 3, above the attack on layer 1, so it plays only in a
+				// frame in which Attack has not turned the damage object on.
 				rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 				VerticleCollider();
 				model.animation[fireReadyAnim.name].layer = 3;
-				if (!model.animation.IsPlaying("Daying_lying"))
+				if (!model.animation.IsPlaying("Daying_lying") && !damageGO.active)
 					model.animation.Play(fireReadyAnim.name);
-				damageGO.SetActive(false);
 			}
 		}
 	}
@@ -211,7 +211,8 @@ public class SniperLayingEnemyAI : MonoBehaviour
 		if (model.animation.IsPlaying("Daying_lying") || model.animation.IsPlaying("fallToFace") || model.animation.IsPlaying("hit1"))
 			return;
 		model.animation.Play(attackAnim.name);
-		Invoke("Spark", 0.5f);
+		if (!IsInvoking("Spark"))
+			Invoke("Spark", 0.5f);
 
 		// Stops the looping ready pose so the attack clip shows while the enemy is firing.
 		if (model.animation.IsPlaying(fireReadyAnim.name))
@@ -304,8 +305,8 @@ public class SniperLayingEnemyAI : MonoBehaviour
 
 		Destroy(selessflame, 0.00000007f);
 		print("Spark");
-		// Each Spark schedules another one 25 seconds later, and Attack starts a new chain every
-		// frame it runs.
+		// Each Spark schedules another one 25 seconds later; Attack starts a chain only when
+		// none is pending.
 		Invoke("Spark", 25f);
 	}
 

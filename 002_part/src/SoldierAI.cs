@@ -107,6 +107,7 @@ public virtual void  Update (){
 		model.animation[attackAnim.name].layer = -1;
 		//Move again
 		localSpeed = tempspeed;
+		rigidbody.constraints = RigidbodyConstraints.None;
 	}
 	
 }

@@ -137,10 +137,11 @@ public virtual void  Attack (){
 	// This runs every frame while in range, and nextFire in BulletFire limits the actual rate.
 	if(Time.time > stopMiniTankFireing )
 		Invoke ("BulletFire",0f);
-	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("hit1") )
+	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("MG_Die_on_back") || model.animation.IsPlaying ("hit1") )
 		return ;
 	model.animation.Play (attackAnim.name);
-	Invoke ("Spark",0.5f);
+	if(!IsInvoking ("Spark"))
+		Invoke ("Spark",0.5f);
 	gameObject.rigidbody.useGravity = true ;
 	// Layer 1 ranks the attack clip above lower layers. The Play(runAnim) below stops it only if
 	// runAnim is also on layer 1.
@@ -179,7 +180,8 @@ public virtual void  ForDrawingBloodTexture (){
 public virtual void  Spark (){
 GameObject  newFlame  = (GameObject )Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);
 	Destroy (newFlame,0.00000007f);
-	// Each call schedules the next one, so once started Spark repeats every 25 s.
+	// Each call schedules the next one, so once started Spark repeats every 25 s; Attack starts
+	// it only when no call is pending.
 	Invoke ("Spark",25.0f);
 }
 public virtual AudioSource  PlayAudioClip (AudioClip clip ,Vector3  position ,float volume ){
@@ -197,7 +199,7 @@ AudioSource  source  = (AudioSource )go.AddComponent(typeof(AudioSource));
 	return source;
 }
 public virtual void  BulletFire (){
-	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("hit1") )
+	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("MG_Die_on_back") || model.animation.IsPlaying ("hit1") )
 		return ;
 if(Time.time > nextFire ){
 	isMachineFire = true ;

@@ -173,11 +173,13 @@ public class StaticEnemyAI1 : MonoBehaviour {
 		Invoke("BulletFire",0);
 		if(model.animation.IsPlaying("Daying_on_belt")
 		|| model.animation.IsPlaying("Daying_on_back")
+		|| model.animation.IsPlaying("MG_Die_on_back")
 		|| model.animation.IsPlaying("hit1"))
 		return;
         model.animation.Play(attackAnim.name);
-		// Spark is queued again on every frame spent attacking, and each Spark reschedules itself
-		// every 25 s, so the flash chains pile up.
+		// Spark is queued only when none is pending, and each Spark reschedules itself every
+		// 25 s, so one flash chain runs.
+		if(!IsInvoking("Spark"))
 		Invoke("Spark",0.5f);
 		gameObject.rigidbody.useGravity = true;
         model.animation[attackAnim.name].layer = 1;
@@ -244,6 +246,7 @@ public class StaticEnemyAI1 : MonoBehaviour {
     {
 		if(model.animation.IsPlaying("Daying_on_belt")
 		|| model.animation.IsPlaying("Daying_on_back")
+		|| model.animation.IsPlaying("MG_Die_on_back")
 		|| model.animation.IsPlaying("hit1"))
 		return;
        

@@ -131,7 +131,7 @@ public virtual void  Update (){
 	}
 }
 public virtual void  Attack (){
-	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("hit1") )
+	if(model.animation.IsPlaying ("Daying_on_belt") || model.animation.IsPlaying ("Daying_on_back") || model.animation.IsPlaying ("MG_Die_on_back") || model.animation.IsPlaying ("hit1") )
 		return ;
 	model.animation.Play (attackAnim.name);
 	GameObject  newFlame  = (GameObject )Instantiate(flame,flamePos.transform.position,flamePos.transform.rotation);

@@ -123,12 +123,14 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
     /// Runs every frame while in range; skips while a death or hit clip plays.
     /// </summary>
     public virtual void Attack() {
-        if (((this.model.animation.IsPlaying("Daying_on_belt") || this.model.animation.IsPlaying("Daying_on_back")) || this.model.animation.IsPlaying("hit1"))) {
+        if (((this.model.animation.IsPlaying("Daying_on_belt") || this.model.animation.IsPlaying("Daying_on_back")) || this.model.animation.IsPlaying("MG_Die_on_back") || this.model.animation.IsPlaying("hit1"))) {
             return;
         }
         this.model.animation.Play(this.attackAnim.name);
-        // Invoke is queued each frame in range, so several pending Spark calls can stack up.
-        this.Invoke("Spark", 0.5f);
+        // Queued only when no Spark call is pending, so one Spark chain runs.
+        if (!this.IsInvoking("Spark")) {
+            this.Invoke("Spark", 0.5f);
+        }
         this.model.animation[this.attackAnim.name].layer = 1;
         this.model.rotation = Quaternion.Slerp(this.model.rotation, Quaternion.LookRotation(this.player.position - this.model.position), Time.deltaTime * (float) 9);
         this.model.eulerAngles = new Vector3(0, this.model.eulerAngles.y, 0);
@@ -182,8 +184,8 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
         this.isDrawBloodTexture = false;
     }
     /// <summary>
-    /// Each call reschedules itself 25 seconds later, so every Spark started keeps repeating for
-    /// the life of the object.
+    /// Each call reschedules itself 25 seconds later, so the Spark chain that Attack starts keeps
+    /// repeating for the life of the object.
     /// </summary>
     public virtual void Spark() {
         GameObject t = (GameObject) UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);

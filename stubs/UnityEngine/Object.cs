@@ -213,13 +213,18 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
+		List<string> invokes = new List<string>();
 
 		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time)
 		{
-			Engine.Schedule(this, Time.time + time, () => Engine.Call(this, methodName, true), false);
+			invokes.Add(methodName);
+			Engine.Schedule(this, Time.time + time, () => { invokes.Remove(methodName); Engine.Call(this, methodName, true); }, false);
 		}
+
+		/// <summary>True while an Invoke of that method is pending.</summary>
+		public bool IsInvoking(string methodName) { return invokes.Contains(methodName); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
@@ -243,6 +248,7 @@ namespace UnityEngine
 		{
 			var copy = (MonoBehaviour)base.CloneComponent();
 			copy.started = false;
+			copy.invokes = new List<string>();
 			return copy;
 		}
 
