@@ -63,12 +63,6 @@ public class EnemyTests
 		Scene.Make("PlayerSpawn");
 		MonoBehaviour shooter = Scene.Enemy(script, player, new Vector3(0, 0, 4), "TankBody");
 		Scene.Ranges(shooter, 20f);
-		if (shooter is SniperEnemyAI1 sniper)
-		{
-			// Its marker stands by the player while the sniper itself is past its aiming range.
-			sniper.enemyForDist = player.transform;
-			sniper.sniperOutRange = 3;
-		}
 		Engine.Run(7f);
 		List<float> shots = Shot.Times("EnemyBullet");
 		float[] gaps = shots.Zip(shots.Skip(1), (a, b) => b - a).ToArray();
@@ -95,6 +89,10 @@ public class EnemyTests
 		Assert.NotEmpty(Shot.Times("Flame"));
 		Assert.Equal(RigidbodyConstraints.FreezePosition | RigidbodyConstraints.FreezeRotation, soldier.rigidbody.constraints);
 		Assert.False(GameObject.Find("EnemyFireSound").audio.mute);
+
+		player.transform.position = new Vector3(0, 0, -10);
+		Engine.Run(1f);
+		Assert.InRange(Away(soldier, player), 8.5f, 9.5f);
 	}
 
 	[Fact]
@@ -129,7 +127,7 @@ public class EnemyTests
 		GameObject player = Scene.Player();
 		player.AddComponent<FPSInputController>();
 		MarineTroopSit marine = Scene.Enemy<MarineTroopSit>(player, new Vector3(0, 0, 9));
-		marine.health = 1;
+		marine.health = 100;
 		marine.animation.AddClip(Scene.Clip("Pointing_Standing"), "Pointing_Standing");
 		Input.SetButton("Fire1", true);
 		Engine.Run(0.5f);
@@ -140,7 +138,9 @@ public class EnemyTests
 		Assert.InRange(Away(marine, player), 4.5f, 5f);
 
 		Engine.Run(6f);
-		Assert.True(PlayerProperties.playerHealth < 900f);
+		// Half a point a frame while he attacks, and one flame for each sit, ready and fire cycle.
+		Assert.InRange(PlayerProperties.playerHealth, 845f, 855f);
+		Assert.Equal(4, Shot.Times("Flame").Count);
 		Assert.Contains(marine.zombieAttack1, marine.audio.played);
 
 		Input.SetButton("Fire1", false);
@@ -169,6 +169,57 @@ public class EnemyTests
 		Assert.False(SniperEnemyAI.enemiesStop);
 		Assert.False(sniper.camera1.active);
 		Assert.True(Away(other, player) < 12f);
+	}
+
+	[Fact]
+	public void SniperHoldsFireWhileThePlayerIsBeyondItsActivationDistance()
+	{
+		Scene.Reset();
+		GameObject player = Scene.Player();
+		SniperEnemyAI sniper = Scene.Enemy<SniperEnemyAI>(player, new Vector3(0, 0, 40), "SniperEnemy");
+		sniper.sniperOutRange = 25;
+		Engine.Run(1f);
+		Assert.Equal(1000f, PlayerProperties.playerHealth);
+		Assert.False(sniper.camera1.active && SniperEnemyAI.enemiesStop);
+	}
+
+	[Theory]
+	[InlineData(typeof(SniperEnemyAI), "Daying_on_back")]
+	[InlineData(typeof(StaticSandbagEnemyAI), "MG_Die_on_back")]
+	[InlineData(typeof(SandbagEnemyAI), "Daying_on_back")]
+	[InlineData(typeof(StaticEnemyAI), "MG_Die_on_back")]
+	[InlineData(typeof(StaticEnemyAI1), "MG_Die_on_back")]
+	[InlineData(typeof(StaticEnemyAI2), "MG_Die_on_back")]
+	public void DyingEnemyNeitherShootsNorHurtsThePlayer(Type script, string dying)
+	{
+		Scene.Reset();
+		GameObject player = Scene.Player();
+		MonoBehaviour enemy = Scene.Enemy(script, player, new Vector3(0, 0, 4));
+		Scene.Ranges(enemy, 20f);
+		if (enemy is SniperEnemyAI sniper) sniper.attackDist = 1;
+		enemy.animation.AddClip(Scene.Clip(dying), dying);
+		enemy.animation[dying].wrapMode = WrapMode.ClampForever;
+		enemy.animation[dying].layer = 5;
+		enemy.animation.Play(dying);
+		Engine.Run(1f);
+		Assert.Equal(1000f, PlayerProperties.playerHealth);
+		Assert.Empty(Shot.Times("EnemyBullet"));
+	}
+
+	[Theory]
+	[InlineData(typeof(StaticEnemyAI))]
+	[InlineData(typeof(StaticEnemyAI1))]
+	[InlineData(typeof(StaticSandbagEnemyAI))]
+	[InlineData(typeof(SniperEnemyAI1))]
+	[InlineData(typeof(SniperLayingEnemyAI))]
+	public void AttackingEnemyShowsOneMuzzleFlameHalfASecondInThenEveryTwentyFiveSeconds(Type script)
+	{
+		Scene.Reset();
+		GameObject player = Scene.Player();
+		MonoBehaviour enemy = Scene.Enemy(script, player, new Vector3(0, 0, 4));
+		Scene.Ranges(enemy, 20f);
+		Engine.Run(3f);
+		Assert.Single(Shot.Times("Flame"));
 	}
 
 	[Fact]

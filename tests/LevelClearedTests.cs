@@ -48,4 +48,19 @@ public class LevelClearedTests
 			Application.LoadLevel(3);
 		}
 	}
+
+	[Fact]
+	public void ClearedLevelHoldsTheHealthItWasClearedWithAlsoWhenPlayedAgain()
+	{
+		for (int run = 0; run < 2; run++)
+		{
+			Scene.Reset();
+			Scene.Level(typeof(PlayerFire3), Scene.Make("Player", tag: "Player"), Scene.Make("zombieCollection"));
+			PlayerProperties.playerHealth = 600;
+			Engine.Frame();
+			PlayerProperties.playerHealth = 500;
+			Engine.Frame();
+			Assert.Equal(600f, PlayerProperties.playerHealth);
+		}
+	}
 }

@@ -219,6 +219,12 @@ public class SwitchAndHeliTests
 		Assert.True(rocket.active && sound.active && flash.active && shell.active);
 		Assert.InRange(Vector3.Dot(heli.transform.forward, Vector3.forward), 0.5f, 0.75f);
 		Assert.Equal(1000f, shell.rigidbody.velocity.magnitude, 0);
+		GamePlay.isPause = true;
+		Engine.Frame();
+		Assert.False(sound.active);
+		GamePlay.isPause = false;
+		Engine.Frame();
+		Assert.True(sound.active);
 		PlayerPrefs.SetString("SoundOn", "False");
 		Engine.Run(1.5f);
 		for (int i = 0; i < 10 && shell.active; i++) Engine.Frame();

@@ -63,6 +63,14 @@ public class UiTests
 		Engine.Frame();
 		Assert.Null(blip());
 		Assert.Single(GUI.drawn);
+
+		radar.blip = Scene.Texture("enemy");
+		radar.blipSniper = Scene.Texture("sniper");
+		Scene.Make("Tank", null, new Vector3(10, 0, 0), "TankBody");
+		Scene.Make("Sniper", null, new Vector3(0, 0, -10), "SniperEnemy");
+		Engine.Frame();
+		Assert.Contains(GUI.drawn, d => d.texture == radar.blip);
+		Assert.Contains(GUI.drawn, d => d.texture == radar.blipSniper);
 	}
 
 	[Fact]
