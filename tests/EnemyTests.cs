@@ -212,7 +212,7 @@ public class EnemyTests
 	[InlineData(typeof(StaticSandbagEnemyAI))]
 	[InlineData(typeof(SniperEnemyAI1))]
 	[InlineData(typeof(SniperLayingEnemyAI))]
-	public void AttackingEnemyShowsOneMuzzleFlameHalfASecondInThenEveryTwentyFiveSeconds(Type script)
+	public void AttackingEnemyRunsOneMuzzleFlameChain(Type script)
 	{
 		Scene.Reset();
 		GameObject player = Scene.Player();
