@@ -20,6 +20,7 @@ static class Scene
 		PlayerProperties.playerHealth = 1000;
 		GamePlay.isPause = false;
 		FPSInputController.attack = false;
+		SniperEnemyAI.enemiesStop = false;
 	}
 
 	public static GameObject Make(string name, Transform parent = null, Vector3 position = default, string tag = "Untagged")
