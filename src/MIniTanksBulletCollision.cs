@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -12,19 +11,19 @@ public class MIniTanksBulletCollision : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision other)
 	{
-		print(RuntimeServices.op_Addition("minitank bullet is hitting:    ", other.gameObject.tag));
+		print("minitank bullet is hitting:    " + other.gameObject.tag);
 		// Any of the three player tags costs 2 health and sets the static blood flag shared by
 		// every bullet. Any other hit clears it.
 		if (other.gameObject.tag == "Player" || other.gameObject.tag == "Capsule" || other.gameObject.tag == "MainCamera")
 		{
 			isDrawBloodTexture = true;
 			PlayerProperties.playerHealth = PlayerProperties.playerHealth - 2f;
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 		else
 		{
 			isDrawBloodTexture = false;
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
