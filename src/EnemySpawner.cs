@@ -75,7 +75,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns1 == null && instantiateCounter1 < 1)
 		{
 			instantiateCounter1++;
-			enemyIns1 = ((GameObject)UnityEngine.Object.Instantiate(enemy1, GameObject.Find("para_cube_1").transform.position, Quaternion.identity));
+			enemyIns1 = (GameObject)Instantiate(enemy1, GameObject.Find("para_cube_1").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -84,7 +84,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns2 == null && instantiateCounter2 < 1)
 		{
 			instantiateCounter2++;
-			enemyIns2 = ((GameObject)UnityEngine.Object.Instantiate(enemy2, GameObject.Find("para_cube_2").transform.position, Quaternion.identity));
+			enemyIns2 = (GameObject)Instantiate(enemy2, GameObject.Find("para_cube_2").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -93,7 +93,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns3 == null && instantiateCounter3 < 1)
 		{
 			instantiateCounter3++;
-			enemyIns3 = ((GameObject)UnityEngine.Object.Instantiate(enemy3, GameObject.Find("para_cube_3").transform.position, Quaternion.identity));
+			enemyIns3 = (GameObject)Instantiate(enemy3, GameObject.Find("para_cube_3").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -102,7 +102,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns4 == null && instantiateCounter4 < 1)
 		{
 			instantiateCounter4++;
-			enemyIns4 = ((GameObject)UnityEngine.Object.Instantiate(enemy4, GameObject.Find("para_cube_4").transform.position, Quaternion.identity));
+			enemyIns4 = (GameObject)Instantiate(enemy4, GameObject.Find("para_cube_4").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -111,7 +111,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns5 == null && instantiateCounter5 < 1)
 		{
 			instantiateCounter5++;
-			enemyIns5 = ((GameObject)UnityEngine.Object.Instantiate(enemy5, GameObject.Find("para_cube_5").transform.position, Quaternion.identity));
+			enemyIns5 = (GameObject)Instantiate(enemy5, GameObject.Find("para_cube_5").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -120,7 +120,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns6 == null && instantiateCounter6 < 1)
 		{
 			instantiateCounter6++;
-			enemyIns6 = ((GameObject)UnityEngine.Object.Instantiate(enemy6, GameObject.Find("para_cube_6").transform.position, Quaternion.identity));
+			enemyIns6 = (GameObject)Instantiate(enemy6, GameObject.Find("para_cube_6").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -129,7 +129,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns7 == null && instantiateCounter7 < 1)
 		{
 			instantiateCounter7++;
-			enemyIns7 = ((GameObject)UnityEngine.Object.Instantiate(enemy7, GameObject.Find("para_cube_7").transform.position, Quaternion.identity));
+			enemyIns7 = (GameObject)Instantiate(enemy7, GameObject.Find("para_cube_7").transform.position, Quaternion.identity);
 		}
 	}
 
@@ -138,7 +138,7 @@ public class EnemySpawner : MonoBehaviour
 		if (enemyIns8 == null && instantiateCounter8 < 1)
 		{
 			instantiateCounter8++;
-			enemyIns8 = ((GameObject)UnityEngine.Object.Instantiate(enemy8, GameObject.Find("para_cube_8").transform.position, Quaternion.identity));
+			enemyIns8 = (GameObject)Instantiate(enemy8, GameObject.Find("para_cube_8").transform.position, Quaternion.identity);
 		}
 	}
 }

@@ -73,7 +73,7 @@ public class HeliMainWingSpinMachineGun : MonoBehaviour
 	{
 		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 0f, 0f);
 		topfan.transform.Rotate(0f, 0f, wingsSpeed * Time.deltaTime);
-		if (global::HeliInstantiate.isRotateTowardsPlayer)
+		if (HeliInstantiate.isRotateTowardsPlayer)
 		{
 			blink();
 		}
@@ -81,9 +81,9 @@ public class HeliMainWingSpinMachineGun : MonoBehaviour
 		{
 			// Only the exact string "True" enables sound; a missing key reads as empty and keeps
 			// music off.
-			if (!global::HeliInstantiate.isRotateTowardsPlayer && PlayerPrefs.GetString("SoundOn") == "True" && playHeliMusic)
+			if (!HeliInstantiate.isRotateTowardsPlayer && PlayerPrefs.GetString("SoundOn") == "True" && playHeliMusic)
 			{
-				UnityEngine.Debug.Log("Play battle music");
+				Debug.Log("Play battle music");
 				GetComponent<AudioSource>().PlayOneShot(helimusic);
 				// Cleared before the 18-second re-arm; without it PlayOneShot would fire again
 				// every frame.

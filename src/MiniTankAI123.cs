@@ -24,7 +24,7 @@ public class MiniTankAI123 : MonoBehaviour {
                 isMachineFire = true;
             }
             if (GameObject.Find("PlayerSpawn") == null) return;
-            Vector3 direction = (GameObject.Find("PlayerSpawn")).transform.position;
+            Vector3 direction = GameObject.Find("PlayerSpawn").transform.position;
             // LookRotation takes position minus player, so the tank's facing vector points away
             // from the player; the pinned X of 270 below turns the model's up axis toward it.
             Quaternion angle = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(this.transform.position - direction), 2 * Time.deltaTime);
@@ -36,17 +36,17 @@ public class MiniTankAI123 : MonoBehaviour {
             this.transform.rotation = Quaternion.Euler(angle1);
             // stopMiniTankFireing holds a whole second, so the pause after a burst can end up to a
             // second earlier than three seconds.
-            if (!(Time.time <= stopMiniTankFireing)) {
+            if (Time.time > stopMiniTankFireing) {
                 Invoke("BulletFire", 0);
             }
         }
     }
     public virtual void BulletFire() {
         // With fireRate 0.2 a shot leaves at most every 0.2 seconds, about five shots per second.
-        if (!(Time.time <= nextFire)) {
+        if (Time.time > nextFire) {
             isMachineFire = true;
             Transform bulletClone = Instantiate(bullet, bulletPosition.position, bulletPosition.rotation) as Transform;
-            (bulletClone).GetComponent<Rigidbody>().velocity = this.transform.TransformDirection(new Vector3(0, bulletSpeed, 0));
+            bulletClone.GetComponent<Rigidbody>().velocity = this.transform.TransformDirection(new Vector3(0, bulletSpeed, 0));
             Physics.IgnoreCollision(bulletClone.GetComponent<Collider>(), this.GetComponent<Collider>(), true);
             Destroy(bulletClone.gameObject, 0.5f);
             nextFire = Time.time + fireRate;

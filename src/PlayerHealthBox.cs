@@ -13,7 +13,7 @@ public class PlayerHealthBox : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider collision)
 	{
-		print(("object colliding is:      " + collision.gameObject.tag));
+		print("object colliding is:      " + collision.gameObject.tag);
 
 		if(collision.gameObject.tag == "Player" || collision.gameObject.tag == "Capsule" || collision.gameObject.tag =="MainCamera" || collision.gameObject.tag =="Untagged")
 		{

@@ -64,11 +64,11 @@ public class RocketSoldierAI : MonoBehaviour {
     public virtual void Update() {
         // Chasing happens only while farther than attackDist and before the first attack;
         // shouldNotRun becomes true on reaching range and is never cleared here.
-        if (!(Vector3.Distance(model.position, player.position) <= attackDist) && !shouldNotRun) {
+        if (Vector3.Distance(model.position, player.position) > attackDist && !shouldNotRun) {
             // If the death animation is running, walking stops and the soldier is deactivated
             // almost at once.
             if (model.transform.GetComponent<Animation>().IsPlaying("MRG_Daying_squat")) {
-                (model.GetComponent<Animation>()).Stop(moveAnim.name);
+                model.GetComponent<Animation>().Stop(moveAnim.name);
                 Invoke("DeathCall", 0.001f);
             } else {
                 isZombieHitPlayer = false;
@@ -79,7 +79,7 @@ public class RocketSoldierAI : MonoBehaviour {
                 // The rigidbody moves localSpeed units per second along the model's forward axis,
                 // 9 by default.
                 GetComponent<Rigidbody>().MovePosition(new Vector3(this.GetComponent<Rigidbody>().position.x, this.GetComponent<Rigidbody>().position.y, this.GetComponent<Rigidbody>().position.z) + direction * Time.deltaTime);
-                (model.GetComponent<Animation>()).Play(moveAnim.name);
+                model.GetComponent<Animation>().Play(moveAnim.name);
                 print("runnning");
                 if (!isZombieRun) {
                     isZombieRun = true;
@@ -91,8 +91,8 @@ public class RocketSoldierAI : MonoBehaviour {
         }
         // Within attackDist the soldier stops, turns to the object named Player and begins
         // attacking; gravity is turned on here, after landing.
-        if (!(Vector3.Distance(model.position, player.position) > attackDist)) {
-            target = ((GameObject)GameObject.Find("Player")).transform;
+        if (Vector3.Distance(model.position, player.position) <= attackDist) {
+            target = GameObject.Find("Player").transform;
             localSpeed = 0;
             Attack();
             shouldNotRun = true;
@@ -106,7 +106,7 @@ public class RocketSoldierAI : MonoBehaviour {
         }
     }
     public virtual void HideRocket() {
-        Destroy((GameObject.Find("Rocket(Clone)")));
+        Destroy(GameObject.Find("Rocket(Clone)"));
     }
     public virtual void Attack() {
         Vector3 direction = (target.position - transform.position);
@@ -119,7 +119,7 @@ public class RocketSoldierAI : MonoBehaviour {
         transform.rotation = angle;
         if (!isAttackAnimationStart) {
             // The fire cycle starts once and repeats every 10 seconds from then on.
-            InvokeRepeating("Anim", 0, (float)10);
+            InvokeRepeating("Anim", 0, 10);
             isAttackAnimationStart = true;
         }
     }
@@ -127,15 +127,15 @@ public class RocketSoldierAI : MonoBehaviour {
         // Range with ints excludes the upper bound, so this picks 0 or 1 with equal chance.
         int randomHitObject = UnityEngine.Random.Range(0, 2);
         if (randomHitObject == 0)
-            (GetComponent<AudioSource>()).PlayOneShot(zombieAttack1, 2);
+            GetComponent<AudioSource>().PlayOneShot(zombieAttack1, 2);
         else
-            (GetComponent<AudioSource>()).PlayOneShot(zombieAttack2, 2);
+            GetComponent<AudioSource>().PlayOneShot(zombieAttack2, 2);
     }
     public virtual void ZombieRun() {
-        (GetComponent<AudioSource>()).PlayOneShot(zombieFootStep, 5);
+        GetComponent<AudioSource>().PlayOneShot(zombieFootStep, 5);
     }
     public virtual void Anim() {
-        if ((GetComponent<Animation>()).IsPlaying(dieAnim.name)) {
+        if (GetComponent<Animation>().IsPlaying(dieAnim.name)) {
             isRocketFire = false;
         } else {
             Component[] TransformComponents = GameObject.Find("Marine_Troop_RocketGun").GetComponentsInChildren(typeof(Transform));
@@ -163,7 +163,7 @@ public class RocketSoldierAI : MonoBehaviour {
                         rocketObject.transform.localScale = new Vector3(0.5f, 0.4f, 0.3f);
                         prefebRL = Instantiate(rocketObject, rocketPostion.transform.position, rocketPostion.transform.rotation) as GameObject;
 
-                        if ((bool)prefebRL.GetComponent<Rigidbody>()) {
+                        if (prefebRL.GetComponent<Rigidbody>()) {
                             isRocketFire = true;
                             // Force is mostly along local Z, 5000, with a small upward push of 100
                             // and a sideways push of -10.
@@ -190,7 +190,7 @@ public class RocketSoldierAI : MonoBehaviour {
         }
     }
     public virtual void DeathCall() {
-        (gameObject).SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public virtual void Main() {

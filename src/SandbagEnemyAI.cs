@@ -99,7 +99,7 @@ public class SandbagEnemyAI : MonoBehaviour
             damageGO.SetActive(false);
             if (Vector3.Distance(_me.position, player.position) > attackDist)
             {
-                if (!(model.GetComponent<Animation>().IsPlaying("Daying_on_belt")) && !(model.GetComponent<Animation>().IsPlaying("Daying_on_back")) && !(model.GetComponent<Animation>().IsPlaying("MG_Die_on_back")) && !(model.GetComponent<Animation>().IsPlaying("MG_Die_on_back")))
+                if (!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") && !model.GetComponent<Animation>().IsPlaying("Daying_on_back") && !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") && !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back"))
                 {
                     model.GetComponent<Animation>().Stop(attackAnim.name);
                     Vector3 localVelocity;

@@ -48,7 +48,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
         this.tempspeed = this.localSpeed;
         // Reuses a _me assigned before Start; otherwise falls back to this object's transform,
         // which is what distance checks measure from.
-        if (!(bool) (UnityEngine.Object) this._me) {
+        if (!this._me) {
             this._me = this.transform;
         }
         this.model.animation[this.walkAnim.name].wrapMode = WrapMode.Loop;
@@ -91,7 +91,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
                         StaticSandbagEnemyAI.isZombieHitPlayer = false;
                         // Slerp factor deltaTime * 9 turns about 15% of the remaining angle per
                         // frame at 60 fps, so the turn eases in rather than snapping.
-                        this.model.rotation = Quaternion.Slerp(this.model.rotation, Quaternion.LookRotation(this.player.position - this.model.position), Time.deltaTime * (float) 9);
+                        this.model.rotation = Quaternion.Slerp(this.model.rotation, Quaternion.LookRotation(this.player.position - this.model.position), Time.deltaTime * 9);
                         // Drops pitch and roll so the model only yaws toward the player, even if
                         // the player stands higher or lower.
                         this.model.eulerAngles = new Vector3(0, this.model.eulerAngles.y, 0);
@@ -132,7 +132,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
             this.Invoke("Spark", 0.5f);
         }
         this.model.animation[this.attackAnim.name].layer = 1;
-        this.model.rotation = Quaternion.Slerp(this.model.rotation, Quaternion.LookRotation(this.player.position - this.model.position), Time.deltaTime * (float) 9);
+        this.model.rotation = Quaternion.Slerp(this.model.rotation, Quaternion.LookRotation(this.player.position - this.model.position), Time.deltaTime * 9);
         this.model.eulerAngles = new Vector3(0, this.model.eulerAngles.y, 0);
         Vector3 moveDir = this.model.TransformDirection(0, 0, this.localSpeed);
         this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x, this.rigidbody.position.y, this.rigidbody.position.z) + (moveDir * Time.deltaTime));
@@ -159,7 +159,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
                 // clears it a second later.
                 if (!this.isZombieHit) {
                     this.isZombieHit = true;
-                    this.Invoke("ZombieHitPlayer", (float) 1);
+                    this.Invoke("ZombieHitPlayer", 1);
                 }
             }
         }

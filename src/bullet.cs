@@ -44,13 +44,13 @@ public class bullet : MonoBehaviour
 		if (collision.gameObject.tag == "Container")
 		{
 			collision.gameObject.SetActive(false);
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject = (GameObject)Instantiate(prefabWallExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
 			Destroy(gameObject, 3f);
 			// Sound plays only when the saved string is exactly "True" (case-sensitive).
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "Drum1")
@@ -58,99 +58,99 @@ public class bullet : MonoBehaviour
 			// Hides the drums1 object assigned in the inspector, which need not be the object
 			// actually hit.
 			drums1.gameObject.SetActive(false);
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject2 = (GameObject)Instantiate(prefabWallExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			GameObject gameObject3 = (GameObject)Instantiate(prefabWallFire, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject2 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject gameObject3 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
 			Destroy(gameObject2, 3f);
 			// Explosions are removed after 3 seconds and fires after 10, so fire outlives the
 			// blast.
 			Destroy(gameObject3, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "Drum2")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
+			ShellVisual.gameObject.SetActive(false);
 			drums2.gameObject.SetActive(false);
-			GameObject gameObject4 = (GameObject)Instantiate(prefabWallExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			GameObject gameObject5 = (GameObject)Instantiate(prefabWallFire, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			GameObject gameObject4 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject gameObject5 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
 			Destroy(gameObject4, 3f);
 			Destroy(gameObject5, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "Drum3")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
+			ShellVisual.gameObject.SetActive(false);
 			drums3.gameObject.SetActive(false);
-			GameObject gameObject6 = (GameObject)Instantiate(prefabWallExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			GameObject gameObject7 = (GameObject)Instantiate(prefabWallFire, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			GameObject gameObject6 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject gameObject7 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
 			Destroy(gameObject6, 3f);
 			Destroy(gameObject7, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "TankBody")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject8 = (GameObject)Instantiate(prefebTankExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
-			GameObject gameObject9 = (GameObject)Instantiate(prefabTankFire, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject8 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
+			GameObject gameObject9 = (GameObject)Instantiate(prefabTankFire, transform.position, transform.rotation);
 			Destroy(gameObject8, 3f);
 			Destroy(gameObject9, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "Building")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject10 = (GameObject)Instantiate(prefebTankExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject10 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
 			// Fire is offset 0.5 units along negative world X from the impact point.
-			GameObject gameObject11 = (GameObject)Instantiate(prefabTankFire, ((Component)this).transform.position - new Vector3(0.5f, 0f, 0f), ((Component)this).transform.rotation);
+			GameObject gameObject11 = (GameObject)Instantiate(prefabTankFire, transform.position - new Vector3(0.5f, 0f, 0f), transform.rotation);
 			Destroy(gameObject10, 3f);
 			Destroy(gameObject11, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "StaticEnemyRifle" || collision.gameObject.tag == "StaticEnemyGun" || collision.gameObject.tag == "PatrolEnemy" || collision.gameObject.tag == "SniperLyingEnemy" || collision.gameObject.tag == "SniperEnemy" || collision.gameObject.tag == "ParachuteEnemy")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject12 = (GameObject)Instantiate(bloodEffect, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject12 = (GameObject)Instantiate(bloodEffect, transform.position, transform.rotation);
 			// Blood lasts only 0.5 seconds, shorter than the explosion spawned with it.
 			Destroy(gameObject12, 0.5f);
 			// The enemy is removed at the end of the frame; the effects spawn at the shell's
 			// position, not the enemy's.
 			Destroy(collision.gameObject);
-			GameObject gameObject13 = (GameObject)Instantiate(prefebTankExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			GameObject gameObject13 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
 			Destroy(gameObject13, 3f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		if (collision.gameObject.tag == "Concrete" || collision.gameObject.tag == "Plane")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
-			GameObject gameObject14 = (GameObject)Instantiate(prefebTankExplosion, ((Component)this).transform.position, ((Component)this).transform.rotation);
+			ShellVisual.gameObject.SetActive(false);
+			GameObject gameObject14 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
 			Destroy(gameObject14, 3f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
-				PlayAudioClip(explosionSound, ((Component)this).transform.position, 1f);
+				PlayAudioClip(explosionSound, transform.position, 1f);
 			}
 		}
 		// Untagged hits hide the shell silently, with no effect or sound.
 		if (collision.gameObject.tag == "Untagged")
 		{
-			((Component)ShellVisual).gameObject.SetActive(false);
+			ShellVisual.gameObject.SetActive(false);
 		}
 	}
 
@@ -168,7 +168,7 @@ public class bullet : MonoBehaviour
 		// Inside 50 units the sound is not attenuated by distance.
 		audioSource.minDistance = 50f;
 		audioSource.Play();
-		((Component)this).audio.PlayOneShot(clip, 2f);
+		audio.PlayOneShot(clip, 2f);
 		Destroy(gameObject, clip.length);
 		return audioSource;
 	}

@@ -36,8 +36,8 @@ public class playerDamagTexture : MonoBehaviour
 	public virtual void  OnGUI()
 	{
 		GUI.skin = mySkin;
-		float rx = (float)Screen.width / native_width;
-		float ry = (float)Screen.height / native_height;
+		float rx = Screen.width / native_width;
+		float ry = Screen.height / native_height;
 
 		// For example, a 1600x960 screen gives rx = ry = 2.
 		GUI.matrix = Matrix4x4.TRS (new Vector3(0, 0, 0), Quaternion.identity, new Vector3 (rx, ry, 1));
