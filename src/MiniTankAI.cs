@@ -21,13 +21,13 @@ using UnityEngine;
 	    {
 		    if(SPlayerRotation.isPause || Vector3.Distance(playerForDist.position,transform.position) >= attackDist || PlayerProperties.playerHealth <= 0)	return;
 		
-		    Vector3 targetDir = GameObject.Find("Player").transform.position;
+		    Vector3 playerPosition = GameObject.Find("Player").transform.position;
 		    // The tank looks away from the player, so its model must face backward. Only the yaw
 		    // is kept after the Euler angles are reset below.
-		    Vector3 dir =  Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.position - targetDir),2 * Time.deltaTime).eulerAngles;
-		    dir.x = 270;
-		    dir.z = 0;
-		    transform.rotation= Quaternion.Euler(dir);
+		    Vector3 angles =  Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(transform.position - playerPosition),2 * Time.deltaTime).eulerAngles;
+		    angles.x = 270;
+		    angles.z = 0;
+		    transform.rotation= Quaternion.Euler(angles);
 		    if(Time.time > stopMiniTankFireing)
 			    Invoke("BulletFire", 0);
 		

@@ -24,16 +24,16 @@ public class MiniTankAI123 : MonoBehaviour {
                 isMachineFire = true;
             }
             if (GameObject.Find("PlayerSpawn") == null) return;
-            Vector3 direction = GameObject.Find("PlayerSpawn").transform.position;
+            Vector3 playerPosition = GameObject.Find("PlayerSpawn").transform.position;
             // LookRotation takes position minus player, so the tank's facing vector points away
             // from the player; the pinned X of 270 below turns the model's up axis toward it.
-            Quaternion angle = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(this.transform.position - direction), 2 * Time.deltaTime);
-            Vector3 angle1 = angle.eulerAngles;
+            Quaternion angle = Quaternion.Slerp(this.transform.rotation, Quaternion.LookRotation(this.transform.position - playerPosition), 2 * Time.deltaTime);
+            Vector3 angles = angle.eulerAngles;
             // Only yaw survives the slerp; forcing X to 270 and Z to 0 keeps the tank level while
             // it turns.
-            angle1.x = 270;
-            angle1.z = 0;
-            this.transform.rotation = Quaternion.Euler(angle1);
+            angles.x = 270;
+            angles.z = 0;
+            this.transform.rotation = Quaternion.Euler(angles);
             // stopMiniTankFireing holds a whole second, so the pause after a burst can end up to a
             // second earlier than three seconds.
             if (Time.time > stopMiniTankFireing) {

@@ -28,58 +28,58 @@ public class RLBullet : MonoBehaviour {
             // drums1 to drums3 objects instead of the struck one.
             collision.gameObject.SetActive(false);
             this.bullet.gameObject.SetActive(false);
-            GameObject C = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject explosion = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
             // Explosion effects live 3 seconds and fire effects 10 seconds in every branch.
-            Destroy(C, 3);
+            Destroy(explosion, 3);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "Drum1") {
             drums1.gameObject.SetActive(false);
             this.bullet.gameObject.SetActive(false);
-            GameObject D = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            GameObject E = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(D, 3);
-            Destroy(E, 10);
+            GameObject explosion = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject fire = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
+            Destroy(fire, 10);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "Drum2") {
             this.bullet.gameObject.SetActive(false);
             drums2.gameObject.SetActive(false);
-            GameObject F = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            GameObject G = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(F, 3);
-            Destroy(G, 10);
+            GameObject explosion = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject fire = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
+            Destroy(fire, 10);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "Drum3") {
             this.bullet.gameObject.SetActive(false);
             drums3.gameObject.SetActive(false);
-            GameObject H = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            GameObject I = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(H, 3);
-            Destroy(I, 10);
+            GameObject explosion = Instantiate(prefabWallExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject fire = Instantiate(prefabWallFire, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
+            Destroy(fire, 10);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "TankBody") {
             this.bullet.gameObject.SetActive(false);
-            GameObject J = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            GameObject K = Instantiate(prefabTankFire, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(J, 3);
-            Destroy(K, 10);
+            GameObject explosion = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject fire = Instantiate(prefabTankFire, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
+            Destroy(fire, 10);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "Building") {
             this.bullet.gameObject.SetActive(false);
-            GameObject L = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            GameObject explosion = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
             // Building fire is shifted half a unit along world X away from the impact point.
-            GameObject M = Instantiate(prefabTankFire, this.transform.position - new Vector3(0.5f, 0, 0), this.transform.rotation) as GameObject;
-            Destroy(L, 3);
-            Destroy(M, 10);
+            GameObject fire = Instantiate(prefabTankFire, this.transform.position - new Vector3(0.5f, 0, 0), this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
+            Destroy(fire, 10);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
@@ -87,15 +87,15 @@ public class RLBullet : MonoBehaviour {
         if (collision.gameObject.tag == "StaticEnemyRifle" || collision.gameObject.tag == "StaticEnemyGun" || collision.gameObject.tag == "PatrolEnemy" || collision.gameObject.tag == "SniperLyingEnemy" || collision.gameObject.tag == "SniperEnemy") {
             this.bullet.gameObject.SetActive(false);
             Destroy(collision.gameObject);
-            GameObject N = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(N, 3);
+            GameObject explosion = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }
         if (collision.gameObject.tag == "Concrete" || collision.gameObject.tag == "Plane") {
             this.bullet.gameObject.SetActive(false);
-            GameObject O = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
-            Destroy(O, 3);
+            GameObject explosion = Instantiate(prefebTankExplosion, this.transform.position, this.transform.rotation) as GameObject;
+            Destroy(explosion, 3);
             if (PlayerPrefs.GetString("SoundOn") == "True")
                 PlayAudioClip(explosionSound, this.transform.position, 1.0f);
         }

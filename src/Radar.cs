@@ -62,11 +62,11 @@ public class Radar : MonoBehaviour
 	public virtual void  drawBlip(GameObject go, Texture aTexture)
 	{
 		Vector3 centerPosition = centerObject.position;
-		Vector3 extartPosition = go.transform.position;
-		print("Center position : " + centerPosition + "Extart position : " + extartPosition);
-		float distanceToTarget = Vector3.Distance(centerPosition, extartPosition);
-		float deltaX = (centerPosition.x - extartPosition.x);
-		float deltaZ = (centerPosition.z - extartPosition.z);
+		Vector3 targetPosition = go.transform.position;
+		print("Center position : " + centerPosition + "Extart position : " + targetPosition);
+		float distanceToTarget = Vector3.Distance(centerPosition, targetPosition);
+		float deltaX = (centerPosition.x - targetPosition.x);
+		float deltaZ = (centerPosition.z - targetPosition.z);
 		// Bearing in degrees, turned by the centre object's yaw. Target straight ahead on +z with
 		// yaw 0: Atan2(0,-d) is 180, and 180-270 is -90. Then cos is 0 and sin is -1, so the blip
 		// goes above centre, since GUI y grows downward.

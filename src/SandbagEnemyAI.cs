@@ -198,8 +198,8 @@ public class SandbagEnemyAI : MonoBehaviour
     }
     public virtual void Spark()
     {
-        GameObject GO = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
-        Destroy(GO, 0.000000070f);
+        GameObject flameIns = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
+        Destroy(flameIns, 0.000000070f);
         print("Spark");
         // After the first call, this repeats every 25 seconds.
         Invoke("Spark", 25);

@@ -238,12 +238,12 @@ public class SniperEnemyAI : MonoBehaviour {
 	       		// the ray reaches the player: at 60 fps that is 0.5 × 60 = 30 health per second.
 	       		PlayerProperties.playerHealth -= damage;
 				
-		        Vector3 i = hit.point - transform.position;
+		        Vector3 incomingVec = hit.point - transform.position;
 			    // отражение вектора
-			    Vector3 r = Vector3.Reflect (i, hit.normal);
+			    Vector3 reflectVec = Vector3.Reflect (incomingVec, hit.normal);
 			
 			    Debug.DrawLine(transform.position, hit.point, Color.red);
-			    Debug.DrawRay(hit.point, r, Color.green);
+			    Debug.DrawRay(hit.point, reflectVec, Color.green);
 	       
 		       //если объект не ранен
 		       if(isZombieHit == false)

@@ -277,9 +277,9 @@ public class SniperEnemyAI1 : MonoBehaviour
 
 	public virtual void Spark()
 	{
-		GameObject selessflame = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
+		GameObject flameIns = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
 
-		Destroy(selessflame, 0.00000007f);
+		Destroy(flameIns, 0.00000007f);
 		Invoke("Spark", 25f);
 
 

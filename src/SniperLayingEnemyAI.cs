@@ -301,9 +301,9 @@ public class SniperLayingEnemyAI : MonoBehaviour
 
 	public virtual void Spark()
 	{
-		GameObject selessflame = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
+		GameObject flameIns = (GameObject)Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
 
-		Destroy(selessflame, 0.00000007f);
+		Destroy(flameIns, 0.00000007f);
 		print("Spark");
 		// Each Spark schedules another one 25 seconds later; Attack starts a chain only when
 		// none is pending.

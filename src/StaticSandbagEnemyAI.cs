@@ -188,9 +188,9 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
     /// repeating for the life of the object.
     /// </summary>
     public virtual void Spark() {
-        GameObject t = (GameObject) UnityEngine.Object.Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
+        GameObject flameIns = (GameObject) Instantiate(this.flame, this.flamePos.transform.position, this.flamePos.transform.rotation);
         // The flash is destroyed almost at once, lasting about one frame.
-        UnityEngine.Object.Destroy(t, 0.00000007f);
+        Destroy(flameIns, 0.00000007f);
         print("Spark");
         this.Invoke("Spark", 25);
     }

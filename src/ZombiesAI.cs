@@ -205,8 +205,8 @@ public class ZombiesAI : MonoBehaviour
 	public virtual void  ZombieHitPlayer()
 	{
 		// 0 or 1, so the two attack clips are equally likely.
-		int temp1 = UnityEngine.Random.Range(0, 2);
-		if(temp1 == 0)
+		int randSound = UnityEngine.Random.Range(0, 2);
+		if(randSound == 0)
 			audio.PlayOneShot(zombieAttack1,2.0f);
 		else
 			audio.PlayOneShot(zombieAttack2,2.0f);

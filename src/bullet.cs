@@ -45,8 +45,8 @@ public class bullet : MonoBehaviour
 		{
 			collision.gameObject.SetActive(false);
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
-			Destroy(gameObject, 3f);
+			GameObject explosion = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
 			// Sound plays only when the saved string is exactly "True" (case-sensitive).
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
@@ -59,12 +59,12 @@ public class bullet : MonoBehaviour
 			// actually hit.
 			drums1.gameObject.SetActive(false);
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject2 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
-			GameObject gameObject3 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
-			Destroy(gameObject2, 3f);
+			GameObject explosion = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject fire = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
 			// Explosions are removed after 3 seconds and fires after 10, so fire outlives the
 			// blast.
-			Destroy(gameObject3, 10f);
+			Destroy(fire, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -74,10 +74,10 @@ public class bullet : MonoBehaviour
 		{
 			ShellVisual.gameObject.SetActive(false);
 			drums2.gameObject.SetActive(false);
-			GameObject gameObject4 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
-			GameObject gameObject5 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
-			Destroy(gameObject4, 3f);
-			Destroy(gameObject5, 10f);
+			GameObject explosion = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject fire = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
+			Destroy(fire, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -87,10 +87,10 @@ public class bullet : MonoBehaviour
 		{
 			ShellVisual.gameObject.SetActive(false);
 			drums3.gameObject.SetActive(false);
-			GameObject gameObject6 = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
-			GameObject gameObject7 = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
-			Destroy(gameObject6, 3f);
-			Destroy(gameObject7, 10f);
+			GameObject explosion = (GameObject)Instantiate(prefabWallExplosion, transform.position, transform.rotation);
+			GameObject fire = (GameObject)Instantiate(prefabWallFire, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
+			Destroy(fire, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -99,10 +99,10 @@ public class bullet : MonoBehaviour
 		if (collision.gameObject.tag == "TankBody")
 		{
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject8 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
-			GameObject gameObject9 = (GameObject)Instantiate(prefabTankFire, transform.position, transform.rotation);
-			Destroy(gameObject8, 3f);
-			Destroy(gameObject9, 10f);
+			GameObject explosion = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
+			GameObject fire = (GameObject)Instantiate(prefabTankFire, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
+			Destroy(fire, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -111,11 +111,11 @@ public class bullet : MonoBehaviour
 		if (collision.gameObject.tag == "Building")
 		{
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject10 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
+			GameObject explosion = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
 			// Fire is offset 0.5 units along negative world X from the impact point.
-			GameObject gameObject11 = (GameObject)Instantiate(prefabTankFire, transform.position - new Vector3(0.5f, 0f, 0f), transform.rotation);
-			Destroy(gameObject10, 3f);
-			Destroy(gameObject11, 10f);
+			GameObject fire = (GameObject)Instantiate(prefabTankFire, transform.position - new Vector3(0.5f, 0f, 0f), transform.rotation);
+			Destroy(explosion, 3f);
+			Destroy(fire, 10f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -124,14 +124,14 @@ public class bullet : MonoBehaviour
 		if (collision.gameObject.tag == "StaticEnemyRifle" || collision.gameObject.tag == "StaticEnemyGun" || collision.gameObject.tag == "PatrolEnemy" || collision.gameObject.tag == "SniperLyingEnemy" || collision.gameObject.tag == "SniperEnemy" || collision.gameObject.tag == "ParachuteEnemy")
 		{
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject12 = (GameObject)Instantiate(bloodEffect, transform.position, transform.rotation);
+			GameObject blood = (GameObject)Instantiate(bloodEffect, transform.position, transform.rotation);
 			// Blood lasts only 0.5 seconds, shorter than the explosion spawned with it.
-			Destroy(gameObject12, 0.5f);
+			Destroy(blood, 0.5f);
 			// The enemy is removed at the end of the frame; the effects spawn at the shell's
 			// position, not the enemy's.
 			Destroy(collision.gameObject);
-			GameObject gameObject13 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
-			Destroy(gameObject13, 3f);
+			GameObject explosion = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -140,8 +140,8 @@ public class bullet : MonoBehaviour
 		if (collision.gameObject.tag == "Concrete" || collision.gameObject.tag == "Plane")
 		{
 			ShellVisual.gameObject.SetActive(false);
-			GameObject gameObject14 = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
-			Destroy(gameObject14, 3f);
+			GameObject explosion = (GameObject)Instantiate(prefebTankExplosion, transform.position, transform.rotation);
+			Destroy(explosion, 3f);
 			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				PlayAudioClip(explosionSound, transform.position, 1f);
@@ -160,16 +160,16 @@ public class bullet : MonoBehaviour
 	/// </summary>
 	public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
 	{
-		GameObject gameObject = new GameObject("One shot audio");
-		gameObject.transform.position = position;
-		AudioSource audioSource = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+		GameObject go = new GameObject("One shot audio");
+		go.transform.position = position;
+		AudioSource audioSource = (AudioSource)go.AddComponent(typeof(AudioSource));
 		audioSource.clip = clip;
 		audioSource.volume = volume;
 		// Inside 50 units the sound is not attenuated by distance.
 		audioSource.minDistance = 50f;
 		audioSource.Play();
 		audio.PlayOneShot(clip, 2f);
-		Destroy(gameObject, clip.length);
+		Destroy(go, clip.length);
 		return audioSource;
 	}
 }
