@@ -19,8 +19,7 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool attack_local = true;
-		if (attack_local == FPSInputController.attack)
+		if (FPSInputController.attack)
 		{
 			patrolScript.enabled = false;
 			AIscript.enabled = true;

@@ -17,8 +17,7 @@ public class EnemyScriptActiveDeactive1 : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool attack_local = true;
-		if (attack_local == FPSInputController.attack)
+		if (FPSInputController.attack)
 		{
 			AIscript.enabled = true;
 		}

@@ -202,8 +202,7 @@ public class MarineTroopSit : MonoBehaviour {
 				// Direction 1 aligns the capsule with the Y axis.
 				model.GetComponent<CapsuleCollider>().direction = 1;
 			
-				Vector3 m_Center =new Vector3(0,1.0f,0.14f);
-				model.GetComponent<CapsuleCollider>().center = m_Center;
+				model.GetComponent<CapsuleCollider>().center = new Vector3(0,1.0f,0.14f);
 				
 				
 				isZombieRun = false;

@@ -85,150 +85,95 @@ public class Radar : MonoBehaviour
 
 	public virtual void  DrawBlipsForSniperEnemy()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("SniperEnemy");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("SniperEnemy");
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blipSniper;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blipSniper);
 		}
 
 	}
 
 	public virtual void  DrawBlipsForPlayer()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("MainCamera");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("MainCamera");
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blipChasing;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blipChasing);
 		}
 	}
 
 	public virtual void  DrawBlipsForPatrolEnemy()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("PatrolEnemy");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("PatrolEnemy");
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blip;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blip);
 		}
 	}
 
 	public virtual void  DrawBlipsForStaticEnemyGun()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("StaticEnemyGun");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("StaticEnemyGun");
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blip;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blip);
 		}
 	}
 
 	public virtual void  DrawBlipsForStaticEnemyRifle()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("StaticEnemyRifle");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("StaticEnemyRifle");
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blip;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blip);
 		}
 	}
 
 	public virtual void  DrawBlipsForSniperLyingEnemy()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("SniperLyingEnemy");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("SniperLyingEnemy");
 
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blipSniper;
-
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blipSniper);
 		}
 	}
 
 	public virtual void  DrawBlipsForTankBody()
 	{
-		GameObject[] gos = null;
-		gos = GameObject.FindGameObjectsWithTag("TankBody");
-		float distance = Mathf.Infinity;
-		Vector3 position = transform.position;
-		GameObject go;
-		Texture aTexture;
+		GameObject[] gos = GameObject.FindGameObjectsWithTag("TankBody");
 
 
-		foreach(GameObject go_loopVariable in gos)
+		foreach(GameObject go in gos)
 		{
-			go = go_loopVariable;
-			aTexture = blip;
 			if(checkAIscript)
 			{
 			}
-			drawBlip(go, aTexture);
+			drawBlip(go, blip);
 		}
 
 	}

@@ -102,10 +102,8 @@ public class SandbagEnemyAI : MonoBehaviour
                 if (!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") && !model.GetComponent<Animation>().IsPlaying("Daying_on_back") && !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") && !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back"))
                 {
                     model.GetComponent<Animation>().Stop(attackAnim.name);
-                    Vector3 localVelocity;
-                    int yy = 0;
                     // Pins local height to 0 while running.
-                    GetComponent<Rigidbody>().transform.localPosition = new Vector3(GetComponent<Rigidbody>().transform.localPosition.x, yy, GetComponent<Rigidbody>().transform.localPosition.z);
+                    GetComponent<Rigidbody>().transform.localPosition = new Vector3(GetComponent<Rigidbody>().transform.localPosition.x, 0, GetComponent<Rigidbody>().transform.localPosition.z);
                     localSpeed = tempspeed;
                     isZombieHitPlayer = false;
                     // Each frame turns part of the way toward the player: at 60 fps about 15% of
@@ -114,7 +112,7 @@ public class SandbagEnemyAI : MonoBehaviour
                     // Keeps only yaw, so the model does not tilt when the player stands higher or
                     // lower.
                     model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
-                    localVelocity = model.TransformDirection(0, 0, localSpeed);
+                    Vector3 localVelocity = model.TransformDirection(0, 0, localSpeed);
                     GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + localVelocity * Time.deltaTime);
                     if (!isZombieRun)
                     {
@@ -163,8 +161,7 @@ public class SandbagEnemyAI : MonoBehaviour
         model.GetComponent<Animation>()[attackAnim.name].layer = 1;
         model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
         model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
-        Vector3 localVelocity;
-        localVelocity = model.TransformDirection(0, 0, localSpeed);
+        Vector3 localVelocity = model.TransformDirection(0, 0, localSpeed);
         GetComponent<Rigidbody>().MovePosition(new Vector3(GetComponent<Rigidbody>().position.x, GetComponent<Rigidbody>().position.y, GetComponent<Rigidbody>().position.z) + localVelocity * Time.deltaTime);
         isZombieRun = false;
         if (!isZombieHit)

@@ -141,7 +141,6 @@ public virtual void Attack() {
 	//hit by enemy....detect if hit player
 	var dir = checkHitByEnemy.transform.position - transform.position;	
 	RaycastHit hit;
-	hit = new RaycastHit();
 	var random_index = Random.Range(0,5);//random select	
 	
 				// A hit only draws debug lines; no damage is applied here.

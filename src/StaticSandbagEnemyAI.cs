@@ -81,7 +81,6 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
                 if (Vector3.Distance(this._me.position, this.player.position) > this.attackDist) {
                     if (((!this.model.animation.IsPlaying("Daying_on_belt") && !this.model.animation.IsPlaying("Daying_on_back")) && !this.model.animation.IsPlaying("MG_Die_on_back")) && !this.model.animation.IsPlaying("MG_Die_on_back")) {
                         this.model.animation.Stop(this.attackAnim.name);
-                        Vector3 moveDir;
                         Vector3 newPos = this.rigidbody.transform.localPosition;
                         // Pins local height to zero each chasing frame so physics cannot lift or
                         // sink the enemy off its ground level.
@@ -95,7 +94,7 @@ public class StaticSandbagEnemyAI : MonoBehaviour {
                         // Drops pitch and roll so the model only yaws toward the player, even if
                         // the player stands higher or lower.
                         this.model.eulerAngles = new Vector3(0, this.model.eulerAngles.y, 0);
-                        moveDir = this.model.TransformDirection(0, 0, this.localSpeed);
+                        Vector3 moveDir = this.model.TransformDirection(0, 0, this.localSpeed);
                         this.rigidbody.MovePosition(new Vector3(this.rigidbody.position.x, this.rigidbody.position.y, this.rigidbody.position.z) + (moveDir * Time.deltaTime));
                         this.model.animation.Play(this.runAnim.name);
                         if (!this.isZombieRun) {

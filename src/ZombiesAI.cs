@@ -80,7 +80,6 @@ public class ZombiesAI : MonoBehaviour
 			}
 
 
-			Vector3 moveDirection= new Vector3();
 			if(Vector3.Distance(_me.position, player.position) > attackDist) //checking for attackdistance
 			{
 				if(!model.transform.animation.IsPlaying("hit1") && !model.transform.animation.IsPlaying("fallBack") && !model.transform.animation.IsPlaying("fallToFace"))
@@ -105,7 +104,7 @@ public class ZombiesAI : MonoBehaviour
 					// lower.
 					_me.eulerAngles = new Vector3(0, _me.eulerAngles.y, 0);
 
-					moveDirection = _me.TransformDirection(0, 0, localSpeed);
+					Vector3 moveDirection = _me.TransformDirection(0, 0, localSpeed);
 					 
 					rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z)
 							+ moveDirection * Time.deltaTime);
